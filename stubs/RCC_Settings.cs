@@ -1,0 +1,7 @@
+// Stand-in for the car controller package's settings: the controller type alone.
+public class RCC_Settings
+{
+    public enum ControllerType { Keyboard, Mobile }
+    public static RCC_Settings instance = new();
+    public ControllerType controllerType;
+}
