@@ -17,11 +17,11 @@ public static class Example
         {
             Move(line);
             var time = ui.timeText;
-            Console.WriteLine($"time '{time.text}' {time.color} scale {time.transform.localScale}; earning {ui.earning}; pause menu {ui.pause_Menu.activeSelf}; loading {ui.loading.activeSelf}; volume {AudioListener.volume}; GameOver '{PlayerPrefs.GetString("GameOver")}' Earning {PlayerPrefs.GetInt("Earning")} Time {PlayerPrefs.GetFloat("Time")}");
+            Console.WriteLine($"time '{time.text}' {time.color} scale {time.transform.localScale}; pause menu {ui.pause_Menu.activeSelf}; loading {ui.loading.activeSelf}; volume {AudioListener.volume}; GameOver '{PlayerPrefs.GetString("GameOver")}' Earning {PlayerPrefs.GetInt("Earning")} Time {PlayerPrefs.GetFloat("Time")}");
         }
     }
 
-    // As the menus do; the gameplay scene is build index 1.
+    // As the menus do.
     public static void Play(int level, int vehicle, RuntimePlatform platform)
     {
         PlayerPrefs.SetInt("Level", level);
@@ -47,7 +47,7 @@ public static class Example
         Send("Awake");
         Send("Start");
         var active = Vehicle();
-        Console.WriteLine($"Vehicle {Array.IndexOf(manager.vehicleList, active) + 1} active at {active?.position} {active?.rotation}; spawn points active: {Active(manager.spawn_Points_Holder)}; parking points active: {Active(manager.parking_Points_Holder)}; controller: {RCC_Settings.instance.controllerType}");
+        Console.WriteLine($"Vehicle {Array.IndexOf(manager.vehicleList, active) + 1} active at {active?.position} {active?.rotation}; spawn: {Active(manager.spawn_Points_Holder)}; parking: {Active(manager.parking_Points_Holder)}; controller: {RCC_Settings.instance.controllerType}");
     }
 
     static GameObject Holder(float z)
@@ -74,7 +74,7 @@ public static class Example
 
     public static Transform Vehicle() => manager.vehicleList.FirstOrDefault(v => v.gameObject.activeSelf);
 
-    // As the engine does: to each active object of the scene.
+    // As the engine does.
     static void Send(string message)
     {
         foreach (var gameObject in SceneManager.objects.ToList())

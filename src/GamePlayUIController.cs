@@ -17,7 +17,7 @@ public class GamePlayUIController : MonoBehaviour
 
     TimeSpan remianingTime;
     
-    bool isPause;
+    bool isPause, isGameOver;
 
     [HideInInspector]
     public bool isGameCompleted;
@@ -188,6 +188,7 @@ public class GamePlayUIController : MonoBehaviour
     public void Restart()
     {
         Time.timeScale = 1;
+        AudioListener.volume = 1;
         loading.SetActive(true);
         SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex);
 
@@ -195,6 +196,7 @@ public class GamePlayUIController : MonoBehaviour
 
     public void MenuFunction()
     {
+        AudioListener.volume = 1;
         loading.SetActive(true);
         SceneManager.LoadSceneAsync("Splash");
 
@@ -202,6 +204,7 @@ public class GamePlayUIController : MonoBehaviour
 
     public void ResumeFunction()
     {
+        AudioListener.volume = 1;
         pause_Menu.SetActive(false);
         isPause = false;
 
@@ -211,7 +214,7 @@ public class GamePlayUIController : MonoBehaviour
 
     void GameOverController()
     {
-        if (!isPause)
+        if (!isPause && !isGameOver)
         {
             // Time-up is checked first, so completing the level on the frame the timer reaches
             // zero counts as TimeUp.
@@ -219,6 +222,7 @@ public class GamePlayUIController : MonoBehaviour
             {
                 PlayerPrefs.SetString("GameOver", "TimeUp");
                 SceneManager.LoadSceneAsync("Game Over");
+                isGameOver = true;
             }
             else if (isGameCompleted)
             {
@@ -237,11 +241,15 @@ public class GamePlayUIController : MonoBehaviour
                     earning = 100;
                 }
 
+                // The hits of the level, at 10 each while earning is at least 50.
+                for (int hits = FindObjectOfType<HurdleDetectorScript>().count; hits > 0 && earning >= 50; hits--) earning -= 10;
+
                 // The Game Over scene reads the result from PlayerPrefs.
                 PlayerPrefs.SetInt("Earning", earning);
                 PlayerPrefs.SetString("GameOver", "LevelComplete");
                 SceneManager.LoadSceneAsync("Game Over");
                 PlayerPrefs.SetFloat("Time", mytime);
+                isGameOver = true;
             }
         }//Pause
 

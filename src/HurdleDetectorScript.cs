@@ -15,6 +15,7 @@ public class HurdleDetectorScript : MonoBehaviour
     {
         // Each hit removes 10, but only while earning is at least 50, so 50 drops to 40 and then
         // stops.
+        count++;
         if (uiManagerObj.earning<50)
         {
             return;

@@ -1,4 +1,4 @@
-// Stand-in for the ad service: it shows no ad, only says one was asked for.
+// Stand-in for the ad service: shows no ad.
 using System;
 
 public class AdsManager

@@ -1,4 +1,4 @@
-// Stand-in for the car controller package's settings: the controller type alone.
+// Stand-in for the car controller package's settings.
 public class RCC_Settings
 {
     public enum ControllerType { Keyboard, Mobile }

@@ -15,13 +15,11 @@ namespace UnityEngine.SceneManagement
     {
         public static readonly List<GameObject> objects = new();
         static Scene active;
-        // Tells the host which scene it is to build.
         public static Action<Scene> sceneLoaded;
         public static Scene GetActiveScene() => active;
         public static void LoadScene(int sceneBuildIndex) => Load(new(sceneBuildIndex, null));
         public static void LoadSceneAsync(string sceneName) => Load(new(-1, sceneName));
 
-        // As in the engine, the scene before is dropped.
         static void Load(Scene scene)
         {
             objects.Clear();

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: what the scripts, the example and the tests call; no rendering or physics.
+// Stand-in for the Unity engine: only what is called; no rendering or physics.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -48,7 +48,6 @@ public class GameObject : Object
     }
 
     public void SetActive(bool value) => activeSelf = value;
-    public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
 
     public T AddComponent<T>() where T : Component, new()
     {
@@ -57,7 +56,6 @@ public class GameObject : Object
         return component;
     }
 
-    // Calls it, private too, on each script; what it throws goes to standard error.
     public void SendMessage(string methodName, object value = null)
     {
         foreach (var component in components.ToList())
@@ -74,7 +72,7 @@ public class Component : Object
     public GameObject gameObject { get; internal set; }
     public Transform transform => gameObject.transform;
     public string tag => gameObject.tag;
-    public T GetComponent<T>() => gameObject.GetComponent<T>();
+    public T GetComponent<T>() => gameObject.components.OfType<T>().FirstOrDefault();
 }
 
 public class MonoBehaviour : Component { }

@@ -1,4 +1,4 @@
-// Stand-in for the iTween animation package: ScaleTo sets the x and y scale at once, with no animation.
+// Stand-in for the iTween animation package: ScaleTo sets the scale at once.
 using System;
 using System.Collections;
 using UnityEngine;

@@ -6,7 +6,7 @@ using static RCC_Settings;
 using static UnityEngine.PlayerPrefs;
 using static UnityEngine.SceneManagement.SceneManager;
 
-// One class: the tests share the engine stand-in's static state, so they run one at a time.
+// One class, as the tests share the engine's static state.
 public class GamePlayTests
 {
     static void Drive(int level, params string[] moves)
@@ -53,7 +53,7 @@ public class GamePlayTests
         Assert.Equal((true, 0f, " 3:20", 1), (ui.pause_Menu.activeSelf, AudioListener.volume, ui.timeText.text, GetActiveScene().buildIndex));
         Assert.Contains("interstitial", $"{output}");
         Move("resume");
-        Assert.False(ui.pause_Menu.activeSelf);
+        Assert.Equal((false, 1f), (ui.pause_Menu.activeSelf, AudioListener.volume));
         Move("frames 1 1");
         Assert.Equal((" 3:19", "Game Over"), (ui.timeText.text, GetActiveScene().name));
     }
@@ -61,13 +61,14 @@ public class GamePlayTests
     [Fact]
     public void RestartLoadsTheLevelAfreshAndMenuLoadsSplash()
     {
-        Drive(2, "frames 1 100");
+        Drive(2, "frames 1 100", "pause");
         var loading = ui.loading;
         Move("restart");
         Move("frames 1 1");
-        Assert.Equal((true, " 5:49"), (loading.activeSelf, ui.timeText.text));
+        Assert.Equal((true, " 5:49", 1f), (loading.activeSelf, ui.timeText.text, AudioListener.volume));
+        Move("pause");
         Move("menu");
-        Assert.Equal((true, "Splash"), (ui.loading.activeSelf, GetActiveScene().name));
+        Assert.Equal((true, "Splash", 1f), (ui.loading.activeSelf, GetActiveScene().name, AudioListener.volume));
     }
 
     [Fact]
@@ -89,19 +90,18 @@ public class GamePlayTests
     public void LevelCompleteEarnsBySecondsLeft(int spent, int earning)
     {
         Drive(4, "park", $"frames 1 {spent}");
+        // The engine runs the level on while Game Over loads.
+        ui.gameObject.SendMessage("Update");
         Assert.Equal((("LevelComplete", "Game Over"), earning, 400f - spent), (GameOver(), GetInt("Earning"), GetFloat("Time")));
     }
 
     [Fact]
     public void HurdleAndTrafficHitsCostTenWhileEarningIsAtLeastFifty()
     {
-        Drive(1);
-        ui.earning = 60;
-        foreach (var (tag, left) in new[] { ("Wall", 60), ("Hurdle", 50), ("TrafficCar", 40), ("Hurdle", 40) })
-        {
-            Move("hit " + tag);
-            Assert.Equal(left, ui.earning);
-        }
+        Drive(4, "hit Wall", "hit Hurdle", "hit TrafficCar", "park", "frames 1 350");
+        Assert.Equal(80, GetInt("Earning"));
+        Drive(4, [.. System.Linq.Enumerable.Repeat("hit Hurdle", 7), "park", "frames 1 350"]);
+        Assert.Equal(40, GetInt("Earning"));
     }
 
     [Fact]
