@@ -15,7 +15,7 @@ public class GamePlayUIController : MonoBehaviour
 
     float mytime;
 
-    TimeSpan remianingTime;
+    TimeSpan remainingTime;
     
     bool isPause, isGameOver;
 
@@ -60,19 +60,19 @@ public class GamePlayUIController : MonoBehaviour
             //View Timer on UI
             mytime = mytime - Time.deltaTime;
 
-            remianingTime = TimeSpan.FromSeconds(mytime);
+            remainingTime = TimeSpan.FromSeconds(mytime);
 
-            if(remianingTime>TimeSpan.FromSeconds(60))
+            if(remainingTime>TimeSpan.FromSeconds(60))
             {
                 // TimeSpan text is "hh:mm:ss..." and this keeps "m:ss", for example 245 seconds
                 // shows "4:05". This holds for any time below 10 minutes, and the longest level
                 // here is 450 seconds.
-                timeText.text = " " + remianingTime.ToString().Substring(4, 4);
+                timeText.text = " " + remainingTime.ToString().Substring(4, 4);
             }
             else
             {
                 // Keeps only the two second digits, for example 42.3 seconds shows "42 Sec".
-                timeText.text = " " + remianingTime.ToString().Substring(6, 2) + " Sec";
+                timeText.text = " " + remainingTime.ToString().Substring(6, 2) + " Sec";
             }
 
             // This runs on every unpaused frame once fewer than 20 seconds remain.
