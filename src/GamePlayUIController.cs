@@ -78,8 +78,8 @@ public class GamePlayUIController : MonoBehaviour
             // This runs on every unpaused frame once fewer than 20 seconds remain.
             if(mytime<20f)
             {
-                timeText.GetComponent<Text>().color = Color.red;
-                iTween.ScaleTo(timeText.gameObject, iTween.Hash(("x"), 2, "y", 2, "looptype", iTween.LoopType.pingPong));
+                timeText.color = Color.red;
+                iTween.ScaleTo(timeText.gameObject, iTween.Hash("x", 2, "y", 2, "looptype", iTween.LoopType.pingPong));
             }
 
         }// Is Pause

@@ -72,7 +72,6 @@ public class Component : Object
     public GameObject gameObject { get; internal set; }
     public Transform transform => gameObject.transform;
     public string tag => gameObject.tag;
-    public T GetComponent<T>() => gameObject.components.OfType<T>().FirstOrDefault();
 }
 
 public class MonoBehaviour : Component { }
